@@ -157,7 +157,7 @@ namespace VirdiDeviceConnector
                     newTime = newTime.AddHours(timeZoneGMT);
                 if (ValueAddInSummerTime != 0 && TimeZoneInfo.Local.IsDaylightSavingTime(System.DateTime.Now))
                     newTime = newTime.AddHours(ValueAddInSummerTime);
-                return true;
+                return _virdiServer.SetDeviceTime(_machineNumber, newTime);
             }
             catch (Exception er)
             {
@@ -189,7 +189,7 @@ namespace VirdiDeviceConnector
           int privilege, string RFIDCardnumber, int numberOfFingers, byte[] templates, int cardCustomID, int scheduleGroup, DataTable dtFaces)
         {
             // For now ignoring faces
-            return true;
+            return _virdiServer.PerformSetUserInfo(_machineNumber, enrollNumber, name, password.ToString(), enabled, privilege, RFIDCardnumber, 0, "");
         }
         private bool PerformSetUserInfo(int enrollNumber, string name, int password, bool enabled,
           int privilege, uint RFIDCardnumber, int numberOfFingers, byte[] templates, int cardCustomID, int scheduleGroup)
@@ -247,6 +247,8 @@ namespace VirdiDeviceConnector
         {
             DataTable user = AccessUtils.AccessUtils.GenerateUserInformationTable();
             DataTable userFinger = AccessUtils.AccessUtils.GenerateFingerTable();
+            foreach (DataRow row in _virdiServer.BuildAllUserInfoTable(_machineNumber, true, false).Select("EnrollNumber = " + ID))
+                user.ImportRow(row);
             return user;
         }
         #endregion
