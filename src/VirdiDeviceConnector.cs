@@ -126,7 +126,7 @@ namespace VirdiDeviceConnector
         #region checkEvents
         public override bool ClearLog(bool byPeriod, DateTime startDate, DateTime endDate)
         {
-            return _virdiServer.ClearLog(_machineNumber);
+            return _virdiServer.ClearLog(_machineNumber, byPeriod, startDate, endDate);
         }
 
         public override bool ClearAllData()
@@ -818,7 +818,7 @@ namespace VirdiDeviceConnector
                 _lastErrorString = GetStringFromLastError();
                 DeviceConnErrorEventArgs args = new DeviceConnErrorEventArgs(_idDevice, _name, _ip, DateTime.Now, _lastErrorString);
                 base.ErrorConnectingDevice(this, args);
-                return true;
+                return false;
             }
         }
 
@@ -835,7 +835,7 @@ namespace VirdiDeviceConnector
                 _lastErrorString = GetStringFromLastError();
                 DeviceConnErrorEventArgs args = new DeviceConnErrorEventArgs(_idDevice, _name, _ip, DateTime.Now, _lastErrorString);
                 base.ErrorConnectingDevice(this, args);
-                return true;
+                return false;
             }
         }
 
@@ -843,7 +843,7 @@ namespace VirdiDeviceConnector
         {
             try
             {
-                throw new Exception();
+                return GetGeneralLogData(false, DateTime.Now, DateTime.Now);
             }
             catch (Exception er)
             {
@@ -886,7 +886,7 @@ namespace VirdiDeviceConnector
                 _lastErrorString = GetStringFromLastError();
                 DeviceConnErrorEventArgs args = new DeviceConnErrorEventArgs(_idDevice, _name, _ip, DateTime.Now, _lastErrorString);
                 base.ErrorConnectingDevice(this, args);
-                return true;
+                return false;
             }
         }
         
@@ -903,7 +903,7 @@ namespace VirdiDeviceConnector
                 _lastErrorString = GetStringFromLastError();
                 DeviceConnErrorEventArgs args = new DeviceConnErrorEventArgs(_idDevice, _name, _ip, DateTime.Now, _lastErrorString);
                 base.ErrorConnectingDevice(this, args);
-                return true;
+                return false;
             }
         }
 
@@ -920,7 +920,7 @@ namespace VirdiDeviceConnector
                 _lastErrorString = GetStringFromLastError();
                 DeviceConnErrorEventArgs args = new DeviceConnErrorEventArgs(_idDevice, _name, _ip, DateTime.Now, _lastErrorString);
                 base.ErrorConnectingDevice(this, args);
-                return true;
+                return false;
             }
         }
 
@@ -1037,7 +1037,7 @@ namespace VirdiDeviceConnector
                 _lastErrorString = GetStringFromLastError();
                 DeviceConnErrorEventArgs args = new DeviceConnErrorEventArgs(_idDevice, _name, _ip, DateTime.Now, _lastErrorString);
                 base.ErrorConnectingDevice(this, args);
-                return true;
+                return false;
             }
         }
 
@@ -1053,7 +1053,7 @@ namespace VirdiDeviceConnector
                 _lastErrorString = GetStringFromLastError();
                 DeviceConnErrorEventArgs args = new DeviceConnErrorEventArgs(_idDevice, _name, _ip, DateTime.Now, _lastErrorString);
                 base.ErrorConnectingDevice(this, args);
-                return true;
+                return false;
             }
         }
 

@@ -69,10 +69,10 @@ namespace VirdiServer
             return movements;
         }
 
-        public bool ClearLog(int machineNumber)
+        public bool ClearLog(int machineNumber, bool byPeriod, DateTime startDate, DateTime endDate)
         {
             VirdiTerminal terminal = _sdk.GetTerminal(machineNumber);
-            terminal?.Log.Clear();
+            terminal?.Log.RemoveAll(m => !byPeriod || (m.Time >= startDate && m.Time <= endDate));
             return terminal != null;
         }
 
