@@ -155,7 +155,7 @@ namespace VirdiDeviceConnector
                 DateTime newTime = DateTime.Now;
                 if (timeZoneGMT <= 12 && timeZoneGMT >= -12)
                     newTime = newTime.AddHours(timeZoneGMT);
-                if (ValueAddInSummerTime != 0 && TimeZoneInfo.Local.IsDaylightSavingTime(System.DateTime.Now))
+                if (ValueAddInSummerTime != 0 && TimeZoneInfo.Local.IsDaylightSavingTime(DateTime.Now))
                     newTime = newTime.AddHours(ValueAddInSummerTime);
                 return _virdiServer.SetDeviceTime(_machineNumber, newTime);
             }
@@ -433,7 +433,7 @@ namespace VirdiDeviceConnector
             }
         }
         #endregion
-        #region switch Ralay
+        #region switch Relay
         public override bool SwitchRelay(string idDevice, int doorNumber, bool activate)
         {
             try
