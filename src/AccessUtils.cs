@@ -18,15 +18,6 @@ namespace AccessUtils
             table.Columns.Add("FingerPrint", typeof(string));
             return table;
         }
-
-        public static DataTable GenerateFingerTable()
-        {
-            DataTable table = new DataTable("Fingers");
-            table.Columns.Add("EnrollNumber", typeof(int));
-            table.Columns.Add("FingerIndex", typeof(int));
-            table.Columns.Add("FingerPrint", typeof(string));
-            return table;
-        }
         #endregion
     }
 }

@@ -246,7 +246,6 @@ namespace VirdiDeviceConnector
         private DataTable ReadUser(uint ID)
         {
             DataTable user = AccessUtils.AccessUtils.GenerateUserInformationTable();
-            DataTable userFinger = AccessUtils.AccessUtils.GenerateFingerTable();
             foreach (DataRow row in _virdiServer.BuildAllUserInfoTable(_machineNumber, true, false).Select("EnrollNumber = " + ID))
                 user.ImportRow(row);
             return user;
@@ -642,8 +641,7 @@ namespace VirdiDeviceConnector
         {
             try
             {
-                byte[] fingerPrintTemplate = new byte[0];
-                return fingerPrintTemplate;
+                return new byte[0];
             }
             catch (Exception er)
             {
