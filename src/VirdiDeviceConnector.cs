@@ -1137,6 +1137,6 @@ namespace VirdiDeviceConnector
         {
             return true;
         }
+        #endregion
     }
-    #endregion
 }
